@@ -100,6 +100,7 @@ public class AdsScript : MonoBehaviour
     private void RequestInterstitial()
     {
         interstitial = new InterstitialAd(adInterstitialUnitId);
+        interstitial.OnAdClosed += HandleAdClosed;
 
         request = new AdRequest.Builder()
             .TagForChildDirectedTreatment(true)

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
-public enum ShopItemType
+public enum kCurrentItemPickingView
 {
     Skin,
     Hair,
