@@ -102,7 +102,7 @@ namespace UnityEngine
                     if (b.started && IsLive(b)) Call(b, step);
             foreach (Routine r in routines.ToList())
             {
-                if (!IsLive(r.owner)) routines.Remove(r);
+                if (r.owner.destroyed || !r.owner.gameObject.activeInHierarchy) routines.Remove(r);
                 else if (r.Ready()) r.Advance();
             }
             foreach (Behaviour b in Live())
