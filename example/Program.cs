@@ -87,7 +87,7 @@ public static class Program
             if (g.GetComponent<Image>() is Image image && image.enabled && image.sprite != null)
             {
                 string sprite = image.sprite.name != "" ? image.sprite.name : $"texture {image.sprite.texture.width}x{image.sprite.texture.height}";
-                string color = ((Color32)image.color).ToString() == "(255,255,255,255)" ? "" : " color " + image.color;
+                string color = image.color.Equals(Color.white) ? "" : " color " + image.color;
                 string scale = g.transform.localScale.x == 1 ? "" : " scale " + g.transform.localScale.x.ToString("0.00", CultureInfo.InvariantCulture);
                 screen.AppendLine($"Image {g.name}: {sprite}{color}{scale}");
             }

@@ -2,7 +2,6 @@
 // application, log, coroutine waits, scene loading, animator, audio, immediate-mode GUI and
 // quality settings.
 using System;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -104,7 +103,7 @@ namespace UnityEngine
     /// <summary>Keeps parameters and the current state; no controller runs.</summary>
     public class Animator : Behaviour
     {
-        public readonly System.Collections.Generic.Dictionary<string, object> parameters = new System.Collections.Generic.Dictionary<string, object>();
+        readonly System.Collections.Generic.Dictionary<string, object> parameters = new System.Collections.Generic.Dictionary<string, object>();
         string state = "";
 
         public void SetInteger(string name, int value) => parameters[name] = value;

@@ -1,7 +1,6 @@
 // Stand-in for the Google Mobile Ads Unity plug-in's Api types that the game uses: no network,
 // ads "load" at once; the banner prints when it is shown or hidden, the interstitial when shown.
 using System;
-using System.Collections.Generic;
 
 namespace GoogleMobileAds.Api
 {
@@ -14,20 +13,9 @@ namespace GoogleMobileAds.Api
     {
         public class Builder
         {
-            readonly Dictionary<string, string> extras = new Dictionary<string, string>();
-            bool childDirected;
+            public Builder TagForChildDirectedTreatment(bool tagForChildDirectedTreatment) => this;
 
-            public Builder TagForChildDirectedTreatment(bool tagForChildDirectedTreatment)
-            {
-                childDirected = tagForChildDirectedTreatment;
-                return this;
-            }
-
-            public Builder AddExtra(string key, string value)
-            {
-                extras[key] = value;
-                return this;
-            }
+            public Builder AddExtra(string key, string value) => this;
 
             public AdRequest Build() => new AdRequest();
         }
