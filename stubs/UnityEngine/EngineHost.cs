@@ -228,8 +228,8 @@ namespace UnityEngine
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             var r = new Routine { owner = owner, body = routine };
+            routines.Add(r);
             r.Advance();
-            if (!r.done) routines.Add(r);
             return new Coroutine();
         }
 
@@ -257,7 +257,6 @@ namespace UnityEngine
         {
             public MonoBehaviour owner;
             public IEnumerator body;
-            public bool done;
             object wait;
             float resumeAt;
             int frame;
@@ -279,7 +278,6 @@ namespace UnityEngine
                 frame = Frames;
                 if (!body.MoveNext())
                 {
-                    done = true;
                     routines.Remove(this);
                     return;
                 }
