@@ -262,10 +262,8 @@ public static class Scenes
         Label("InfoText", shop.InfoGamObject.transform, "Win bouts to earn coins, then exchange them for outfits.");
         Btn("InfoClose", shop.InfoGamObject.transform, shop.HideInfo, "Close");
         shop.InfoGamObject.SetActive(false);
-        shop.FacebookCoinsExtra = Btn("Facebook", canvas, shop.OnFacebookClick, "Facebook").gameObject;
-        Label("FacebookBonus", shop.FacebookCoinsExtra.transform, "+30");
-        shop.InstagramCoinsExtras = Btn("Instagram", canvas, shop.OnInstagramClick, "Instagram").gameObject;
-        Label("InstagramBonus", shop.InstagramCoinsExtras.transform, "+30");
+        shop.FacebookCoinsExtra = Label("FacebookBonus", Btn("Facebook", canvas, shop.OnFacebookClick, "Facebook").transform, "+30").gameObject;
+        shop.InstagramCoinsExtras = Label("InstagramBonus", Btn("Instagram", canvas, shop.OnInstagramClick, "Instagram").transform, "+30").gameObject;
         Btn("AddMoney", canvas, shop.AddMoney, "AddMoney");
         Btn("AddCoins", canvas, shop.AddCoins, "AddCoins");
     }

@@ -99,6 +99,13 @@ public class DownloadGameScirpt : MonoBehaviour {
         WWW www = new WWW(loadedURL);
 		yield return www;
 
+		if (www.error != null)
+		{
+			Debug.Log("There was connection error");
+			sceneLoader.StartScene();
+			yield break;
+		}
+
 		temp = www.texture;
 
 		Sprite sprite = Sprite.Create(temp, new Rect(0.0f,0.0f, temp.width, temp.height), new Vector2(0.5f, 0.5f));

@@ -683,13 +683,14 @@ public class PlayerShop : MonoBehaviour
     private bool _instagramWasClicked;
 
     /// <summary>
-    /// Facebook gives 30 training coins, Instagram 30 outfit coins. The flag is saved before
-    /// CheckSocialIcons so the bonus badge hides at once.
+    /// Facebook gives 30 training coins, Instagram 30 outfit coins, each on the first click only. The
+    /// flag is saved before CheckSocialIcons so the bonus badge hides at once.
     /// </summary>
     public void OnFacebookClick()
     {
         _facebookWasClicked = true;
-        GameManager.SetPlayerCoinsTrain(30);
+        if (!GameManager.FacebookWasClicked)
+            GameManager.SetPlayerCoinsTrain(30);
         GameManager.FacebookWasClicked = true;
 
 
@@ -701,7 +702,8 @@ public class PlayerShop : MonoBehaviour
     public void OnInstagramClick()
     {
         _instagramWasClicked = true;
-        GameManager.SetPlayerCoinsOutfit(30);
+        if (!GameManager.InstagramWasClicked)
+            GameManager.SetPlayerCoinsOutfit(30);
         GameManager.InstagramWasClicked = true;
 
         CheckSocialIcons();

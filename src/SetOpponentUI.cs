@@ -143,11 +143,11 @@ public class SetOpponentUI : MonoBehaviour
 
 
         GameObject backLock = backCharacter.transform.GetChild(1).GetComponent<Text>().gameObject;
-        // The back preview uses has, not a check on the previous index. Every lower index is
-        // unlocked whenever the current one is.
-        bodyImageBack.color = has ? Color.white : Color.black;
-        headImageBack.color = has ? Color.white : Color.black;
-        backLock.SetActive(!has);
+        // back means the previous opponent is unlocked.
+        bool back = characterNumber - 1 <= gameConst.GetUnblockCharacterNumber();
+        bodyImageBack.color = back ? Color.white : Color.black;
+        headImageBack.color = back ? Color.white : Color.black;
+        backLock.SetActive(!back);
     }
 
     private void Start()

@@ -103,17 +103,16 @@ public class TouchLogic : MonoBehaviour
                 if (_currentTime >= currentDelay
                 )
                 {
-                    // This fakes a 500 px rightward swipe. It only scores while 500 exceeds screen
-                    // width / 3.5, that is on screens narrower than 1750 px.
-                    slideDirectionBlue(0, 500);
+                    // This fakes a rightward swipe across the whole screen width.
+                    slideDirectionBlue(0, _screenWidth);
                     _currentTime = 0f;
                 }
             }
 
             // This runs every physics step of a running bout, even after the slider is empty. It
-            // lowers CharacterPower over time and is reset to 1 only when the one-player countdown
-            // ends.
-            playerStamina -= GameManager.PlayerEnduranceValue * 0.001f;
+            // lowers CharacterPower over time, down to 0 at the least, and is reset to 1 only when
+            // the one-player countdown ends.
+            playerStamina = Mathf.Max(0f, playerStamina - GameManager.PlayerEnduranceValue * 0.001f);
         }
     }
 
@@ -165,19 +164,20 @@ public class TouchLogic : MonoBehaviour
             }
         }
 
-        // Off Android a mouse click counts as one full push, with no swipe needed.
-        if (!_isAndroid && Input.GetMouseButtonDown(0))
+        // Off Android a mouse click counts as one full push, with no swipe needed. A touch that
+        // the engine also reports as a mouse click is read as a touch alone.
+        if (!_isAndroid && Input.touchCount == 0 && Input.GetMouseButtonDown(0))
         {
             if (!isFinished && startFight)
             {
                 if (_screenHeight / 2f > Input.mousePosition.y)
                 {
-                    slideDirectionRed(500, 0);
+                    slideDirectionRed(_screenWidth, 0);
                 }
 
                 if (_screenHeight / 2f < Input.mousePosition.y)
                 {
-                    slideDirectionBlue(0, 500);
+                    slideDirectionBlue(0, _screenWidth);
                 }
             }
         }

@@ -69,9 +69,24 @@ public class BoutTests
         Assert.False(Play.Active("StartButton"));
         Assert.Equal(Color.black, GameObject.Find("Head").GetComponent<Image>().color);
         Assert.Equal("StrengthLocked", GameObject.Find("Strength1").GetComponent<Image>().sprite.name);
+        Assert.Equal(Color.white, GameObject.Find("BackHead").GetComponent<Image>().color);
 
         Play.Do("click Previous");
         Assert.True(Play.Active("StartButton"));
+    }
+
+    [Fact]
+    public void OnAWideScreenTheComputerScoresAndAClickStillPushes()
+    {
+        Play.Fresh();
+        Screen.width = 2048;
+        PlayerPrefs.SetInt("TutorialDone", 1);
+        Play.Start();
+        Play.Do("click Play1", "click StartButton", "wait 4.5");
+        Assert.NotEqual("0.0", Play.Text("BlueCount"));
+
+        Play.Do("tap 540 300");
+        Assert.NotEqual("0.0", Play.Text("RedCount"));
     }
 
     [Fact]

@@ -17,6 +17,7 @@ static class Play
         Scenes.Register();
         PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "playerprefs-" + Guid.NewGuid() + ".json");
         PlayerPrefs.Unload();
+        Screen.width = 1080;
         GameManager._playerHairBought = GameManager._playerBeardBought = null;
         GameManager._playerGlassesBought = GameManager._playerShirtBought = null;
         AdsScript.showAds = false;

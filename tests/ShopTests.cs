@@ -72,11 +72,11 @@ public class ShopTests
         Play.Start();
         Play.Do("click Shop", "click Facebook", "click Facebook");
         Assert.Equal("130", Play.Text("TrainCoins"));
-        Assert.False(Play.Active("Facebook"));
+        Assert.False(Play.Active("FacebookBonus"));
 
         Play.Do("key escape", "click Shop");
-        Assert.False(Play.Active("Facebook"));
-        Assert.True(Play.Active("Instagram"));
+        Assert.False(Play.Active("FacebookBonus"));
+        Assert.True(Play.Active("InstagramBonus"));
         Assert.Equal("130", Play.Text("TrainCoins"));
     }
 }

@@ -67,7 +67,12 @@ namespace UnityEngine
             Frames = 0;
         }
 
-        public static void Touch(params Touch[] touches) => next.touches = touches;
+        /// <summary>As Unity does by default, a touch that begins is also a press of mouse button 0.</summary>
+        public static void Touch(params Touch[] touches)
+        {
+            next.touches = touches;
+            if (touches.Length > 0 && touches[0].phase == TouchPhase.Began) Click(touches[0].position.x, touches[0].position.y);
+        }
 
         public static void Click(float x, float y)
         {
