@@ -10,7 +10,7 @@ public class AdsTests
     public void EveryFourthBoutShowsOneInterstitialAndRestartsTheScene()
     {
         Play.Fresh();
-        PlayerPrefs_TutorialDone();
+        UnityEngine.PlayerPrefs.SetInt("TutorialDone", 1);
         Play.Start();
         Play.Do("click Play1");
         Assert.True(BannerView.IsShown);
@@ -39,6 +39,4 @@ public class AdsTests
         Assert.False(Play.Active("Finished"));
         Assert.True(Play.Active("StartButton"));
     }
-
-    static void PlayerPrefs_TutorialDone() => UnityEngine.PlayerPrefs.SetInt("TutorialDone", 1);
 }
