@@ -19,7 +19,7 @@ public class DownloadGameScirpt : MonoBehaviour {
 	private string secretKey = "YOUR_SECRET_KEY";
 	private string promoViewsURL = "http://promo.example/uc/addview.php?"; 
 	private string promoClicksURL = "http://promo.example/uc/addclick.php?"; 
-	private string highscoreURL = "http://promo.example/uc/showpromo.php";
+	private string showPromoURL = "http://promo.example/uc/showpromo.php";
 
 	void Awake(){
         this.gameObject.GetComponent<Image>().enabled = false;
@@ -36,13 +36,13 @@ public class DownloadGameScirpt : MonoBehaviour {
 
 
 		// Post the URL to the site and create a download object to get the result.
-		WWW hs_post = new WWW(post_url);
-		yield return hs_post; // Wait until the download is done
+		WWW promo_post = new WWW(post_url);
+		yield return promo_post; // Wait until the download is done
 
 		Debug.Log("set promoview");
-		if (hs_post.error != null)
+		if (promo_post.error != null)
 		{
-			print("There was an error posting the high score: " + hs_post.error);
+			print("There was an error posting the high score: " + promo_post.error);
 		}
 	}
 
@@ -52,29 +52,29 @@ public class DownloadGameScirpt : MonoBehaviour {
 		string post_url = promoClicksURL + "&promoclicks=" + score + "&hash=" + hash;
 
 		// Post the URL to the site and create a download object to get the result.
-		WWW hs_post = new WWW(post_url);
-		yield return hs_post; // Wait until the download is done
+		WWW promo_post = new WWW(post_url);
+		yield return promo_post; // Wait until the download is done
 
 		Debug.Log("set promoclicks");
-		if (hs_post.error != null)
+		if (promo_post.error != null)
 		{
-			print("There was an error posting the high score: " + hs_post.error);
+			print("There was an error posting the high score: " + promo_post.error);
 		}
 	}
 	IEnumerator GetShowPromo()
 	{
 		// Create a download object
-		WWW hs_get = new WWW(highscoreURL);
-		yield return hs_get;
+		WWW promo_get = new WWW(showPromoURL);
+		yield return promo_get;
 
-		if (hs_get.error != null)
+		if (promo_get.error != null)
 		{
 			Debug.Log("There was connection error");
 			sceneLoader.StartScene();
 		}
 		else
 		{
-			string gameResponse = hs_get.text;
+			string gameResponse = promo_get.text;
 
 			if(gameResponse == "false")
 			{
@@ -109,8 +109,7 @@ public class DownloadGameScirpt : MonoBehaviour {
 		temp = www.texture;
 
 		Sprite sprite = Sprite.Create(temp, new Rect(0.0f,0.0f, temp.width, temp.height), new Vector2(0.5f, 0.5f));
-		Transform thumb = myImageGO.transform;
-		thumb.GetComponent<Image>().sprite = sprite;
+		myImageGO.GetComponent<Image>().sprite = sprite;
 
 		activePanelObj ();
         StartCoroutine(SetPromoViews(2));

@@ -36,7 +36,7 @@ public class PlayerShop : MonoBehaviour
     /// Holds the colour applied to the previewed item; SetItemsPickerColor resets it to the saved
     /// colour of the open tab.
     /// </summary>
-    private Color32 tmpColor = (Color)Color.grey;
+    private Color32 tmpColor = Color.grey;
 
     /// <summary>
     /// _characterItemView keeps the last tab index asked for, while _view becomes -1 when the open
@@ -111,9 +111,9 @@ public class PlayerShop : MonoBehaviour
         int i = 0;
         foreach (ShopItem shop in CurrentShopItems)
         {
-            bool isTrue = i == itemNumber;
-            shop.Picked(isTrue);
-            if (isTrue)
+            bool isPicked = i == itemNumber;
+            shop.Picked(isPicked);
+            if (isPicked)
             {
                 CurrentPickedItem = shop;
                 // SetBuyButton runs after CurrentPickedItem changes so the label and price match
@@ -155,10 +155,10 @@ public class PlayerShop : MonoBehaviour
 
         // The first child of each preview image is a detail layer with its own sprite, left at its
         // own colour.
-        Image image2 = image.transform.GetChild(0).GetComponent<Image>();
-        image2.sprite = shopItems[itemNumber].ItemSpriteDetal;
-        image2.preserveAspect = true;
-        image2.gameObject.SetActive(image2.sprite != null);
+        Image detailImage = image.transform.GetChild(0).GetComponent<Image>();
+        detailImage.sprite = shopItems[itemNumber].ItemSpriteDetal;
+        detailImage.preserveAspect = true;
+        detailImage.gameObject.SetActive(detailImage.sprite != null);
     }
 
     /// <summary>
@@ -251,10 +251,9 @@ public class PlayerShop : MonoBehaviour
     {
 
         Image image = null;
-        var s = GameManager.GetShopItemByView(_characterItemView);
         // FirstOrDefault gives null on an empty list, so this expects at least one item for the
         // tab.
-        switch (s.FirstOrDefault().ShopItemType)
+        switch (GameManager.GetShopItemByView(_characterItemView).FirstOrDefault().ShopItemType)
         {
             case ShopItemType.Beard:
                 image = PlayerCharacter.Instance.PlayerBeardUI;
@@ -289,12 +288,11 @@ public class PlayerShop : MonoBehaviour
     {
         // The first child is the template; it is hidden and kept while the rest are removed, then
         // cloned for each swatch.
-        GameObject gameObject = ShopItemPickerColorContent.GetChild(0).gameObject;
-        gameObject.gameObject.SetActive(false);
+        GameObject colorTemplate = ShopItemPickerColorContent.GetChild(0).gameObject;
+        colorTemplate.SetActive(false);
         MonoBehaviourHelpers.RemoveAllChilds(ShopItemPickerColorContent, true);
 
 
-        GameObject colorItem = gameObject;
         int colorNumber = 0;
         Color32[] colorItems = new Color32[0];
 
@@ -338,11 +336,11 @@ public class PlayerShop : MonoBehaviour
 
         for (int i = 0; i < colorItems.Count(); i++)
         {
-            GameObject obj = Instantiate(colorItem);
+            GameObject obj = Instantiate(colorTemplate);
             obj.transform.SetParent(ShopItemPickerColorContent, false);
             obj.gameObject.SetActive(true);
             obj.transform.localScale = Vector3.one;
-            obj.GetComponent<Image>().color = (Color) colorItems[i];
+            obj.GetComponent<Image>().color = colorItems[i];
 
             Button btn = obj.GetComponent<Button>();
             if (btn == null)
@@ -356,9 +354,9 @@ public class PlayerShop : MonoBehaviour
 
             // Restores the saved colour so the preview and a later ChooseItem start from it when
             // nothing new is clicked.
-            bool is0n = i == colorNumber;
-            obj.GetComponent<ItemPicked>().IsOn(is0n);
-            if (is0n)
+            bool isOn = i == colorNumber;
+            obj.GetComponent<ItemPicked>().IsOn(isOn);
+            if (isOn)
             {
                 tmpColor = colorItems[i];
                 pickedColorItemNumber = i;
@@ -375,8 +373,8 @@ public class PlayerShop : MonoBehaviour
     public void SetColorsPicker()
     {
 
-        GameObject gameObject = ShopItemPickerContent.GetChild(0).gameObject;
-        gameObject.gameObject.SetActive(false);
+        GameObject template = ShopItemPickerContent.GetChild(0).gameObject;
+        template.SetActive(false);
         MonoBehaviourHelpers.RemoveAllChilds(ShopItemPickerContent, true);
         // CurrentShopItems must be cleared together with the children, or the index-based pick
         // methods would point at destroyed objects.
@@ -384,17 +382,17 @@ public class PlayerShop : MonoBehaviour
         
 
 
-        ShopItem colorItem = gameObject.GetComponent<ShopItem>();
+        ShopItem itemTemplate = template.GetComponent<ShopItem>();
 
         for (int i = 0; i < GameManager.PlayerColors.Count(); i++)
         {
-            var obj =  Instantiate(colorItem);
+            var obj =  Instantiate(itemTemplate);
             obj.transform.SetParent(ShopItemPickerContent, false);
             obj.gameObject.SetActive(true);
             obj.transform.localScale = Vector3.one;
 
             int number = i;
-            obj.SetDate(0, ColorSpriteItem, GameManager.PlayerColors[i], () => { SetPlayerColor(number); },
+            obj.SetData(0, ColorSpriteItem, GameManager.PlayerColors[i], () => { SetPlayerColor(number); },
                     ShopItemType.Skin, i);
             
             CurrentShopItems.Add(obj);
@@ -412,23 +410,23 @@ public class PlayerShop : MonoBehaviour
     /// </summary>
     public void SetItemPicker(List<ShopItem> shopItems, int view)
     {
-        GameObject gameObject = ShopItemPickerContent.GetChild(0).gameObject;
-        gameObject.gameObject.SetActive(false);
+        GameObject template = ShopItemPickerContent.GetChild(0).gameObject;
+        template.SetActive(false);
         MonoBehaviourHelpers.RemoveAllChilds(ShopItemPickerContent, true);
         CurrentShopItems.Clear();
 
 
-        ShopItem colorItem = gameObject.GetComponent<ShopItem>();
+        ShopItem itemTemplate = template.GetComponent<ShopItem>();
 
         for (int i = 0; i < shopItems.Count(); i++)
         {
-            var obj = Instantiate(colorItem);
+            var obj = Instantiate(itemTemplate);
             obj.transform.SetParent(ShopItemPickerContent, false);
             obj.gameObject.SetActive(true);
             obj.transform.localScale = Vector3.one;
 
             int number = i;
-            obj.SetDate(
+            obj.SetData(
                 shopItems[i].ItemPrice,
                 shopItems[i].ItemSprite,
                 shopItems[i].ItemColor,
@@ -437,7 +435,7 @@ public class PlayerShop : MonoBehaviour
 
             CurrentShopItems.Add(obj);
 
-            //pick item from sabeTemplate
+            //pick the saved item
             switch (view)
             {
                 // View 0 is reached only through SetColorsPicker, so it falls through to the hair
@@ -711,17 +709,17 @@ public class PlayerShop : MonoBehaviour
         Application.OpenURL("https://www.instagram.com/sample_game_maker/");
     }
 
-    private int helper;
+    private int addCoinsClicks;
 
     /// <summary>
     /// Every tenth call grants 30 training and 30 outfit coins and restarts the count.
     /// </summary>
     public void AddCoins()
     {
-        helper++;
-        if (helper >= 10)
+        addCoinsClicks++;
+        if (addCoinsClicks >= 10)
         {
-            helper = 0;
+            addCoinsClicks = 0;
             GameManager.SetPlayerCoinsTrain(30);
             GameManager.SetPlayerCoinsOutfit(30);
         }

@@ -14,7 +14,7 @@ public class SelectButtonUI : MonoBehaviour {
 
 
 
-    private void SetDate() {
+    private void SetData() {
     }
 
     public void OnClickButton() {

@@ -48,7 +48,7 @@ public class ShopItem : MonoBehaviour
     /// <summary>
     /// Refresh runs last so the tile shows the new values and starts unpicked.
     /// </summary>
-    public void SetDate(int itemPrice, Sprite itemSprite, Color32 ItemColor, Action OnClickAction, ShopItemType ShopItemType, int ItemNumber)
+    public void SetData(int itemPrice, Sprite itemSprite, Color32 ItemColor, Action OnClickAction, ShopItemType ShopItemType, int ItemNumber)
     {
         ItemPrice = itemPrice;
         ItemSprite = itemSprite;
@@ -74,7 +74,7 @@ public class ShopItem : MonoBehaviour
         }
 
         ItemImage.sprite = ItemSprite;
-        ItemImage.color = (Color)ItemColor;
+        ItemImage.color = ItemColor;
         Picked(false);
     }
 
