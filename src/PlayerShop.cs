@@ -300,32 +300,32 @@ public class PlayerShop : MonoBehaviour
         {
             switch (view)
             {
-                case 0:
+                case (int) kCurrentItemPickingView.Skin:
                     {
                         colorItems = new Color32[0];
                         break;
                     }
-                case 1:
+                case (int) kCurrentItemPickingView.Hair:
                     {
                         colorItems = GameManager.PlayerHairColors;
                         colorNumber = GameManager.PlayerPickedHairColor;
                         break;
                     }
 
-                case 2:
+                case (int) kCurrentItemPickingView.Beard:
                     {
                         colorItems = GameManager.PlayerHairColors;
                         colorNumber = GameManager.PlayerPickedBeardColor;
                         break;
                     }
 
-                case 3:
+                case (int) kCurrentItemPickingView.Glasses:
                     {
                         colorItems = GameManager.PlayerGlassColors;
                         colorNumber = GameManager.PlayerPickedGlassesColor;
                         break;
                     }
-                case 4:
+                case (int) kCurrentItemPickingView.Shirt:
                     {
                         colorItems = GameManager.PlayerShirtColors;
                         colorNumber = GameManager.PlayerPickedShirtColor;
@@ -440,8 +440,8 @@ public class PlayerShop : MonoBehaviour
             {
                 // View 0 is reached only through SetColorsPicker, so it falls through to the hair
                 // check here.
-                case 0: //Skin
-                case 1: //hair
+                case (int) kCurrentItemPickingView.Skin:
+                case (int) kCurrentItemPickingView.Hair:
                     if (i == GameManager.PlayerPickedHair)
                     {
                         obj.Picked(true);
@@ -450,7 +450,7 @@ public class PlayerShop : MonoBehaviour
 
                     break;
 
-                case 2: //Beard
+                case (int) kCurrentItemPickingView.Beard:
                     if (i == GameManager.PlayerPickedBeard)
                     {
                         obj.Picked(true);
@@ -458,7 +458,7 @@ public class PlayerShop : MonoBehaviour
                     }
                     break;
 
-                case 3: //glasses
+                case (int) kCurrentItemPickingView.Glasses:
                     if (i == GameManager.PlayerPickedGlasses)
                     {
                         obj.Picked(true);
@@ -466,7 +466,7 @@ public class PlayerShop : MonoBehaviour
                     }
                     break;
 
-                case 4: //Shirt
+                case (int) kCurrentItemPickingView.Shirt:
                     if (i == GameManager.PlayerPickedShirt)
                     {
                         obj.Picked(true);
@@ -489,23 +489,23 @@ public class PlayerShop : MonoBehaviour
         CurrentPickedItem = null;
         switch (view)
         {
-            case 0:
+            case (int) kCurrentItemPickingView.Skin:
                 SetColorsPicker();
                 break;
 
-            case 1://Hair
+            case (int) kCurrentItemPickingView.Hair:
                 SetItemPicker(GameManager.CharacterHair, view);
                 break;
 
-            case 2://Beard
+            case (int) kCurrentItemPickingView.Beard:
                 SetItemPicker(GameManager.CharacterBeard, view);
                 break;
 
-            case 3://glasses
+            case (int) kCurrentItemPickingView.Glasses:
                 SetItemPicker(GameManager.CharacterGlasses, view);
                 break;
 
-            case 4://Shirt
+            case (int) kCurrentItemPickingView.Shirt:
                 SetItemPicker(GameManager.CharacterShirt, view);
                 break;
         }
@@ -611,7 +611,7 @@ public class PlayerShop : MonoBehaviour
     public void ChooseItem()
     {
         // Without a picked item, only the skin tab saves anything.
-        if (CurrentPickedItem == null && _view == 0)
+        if (CurrentPickedItem == null && _view == (int) kCurrentItemPickingView.Skin)
         {
             GameManager.SetPrefsPlayerPickedColor(playerColorNumber);
         }
